@@ -1,0 +1,41 @@
+/*
+ * Holds a Modbus response for one channel as a Reading built with default SensorParameters. Only
+ * the channel constructor creates that reading, so the other two leave SensorReading null. Value
+ * always throws.
+ */
+using System;
+using AddressableStrings.Utils;
+using Modbus;
+using ProtocolHelper.DataFieldTypes;
+using TransportReadWrite.Models;
+
+namespace TransportReadWrite
+{
+    public class CommonDataResponse : ModbusRtuMessageResponseBase
+    {
+        public CommonDataResponse()
+        {
+        }
+
+        public CommonDataResponse(int chNum)
+        {
+            _temperature = new TransportReadWrite.Models.Reading(chNum, new SensorParameters());
+        }
+
+        public CommonDataResponse(bool nop)
+        {
+        }
+
+        public Reading SensorReading
+        {
+            get { return _temperature; }
+        }
+
+        public override double Value
+        {
+            get { throw new NotImplementedException(); }
+        }
+
+        private readonly Reading _temperature = null;
+    }
+}
