@@ -1,7 +1,7 @@
 /*
- * Holds a Modbus response for one channel as a Reading built with default SensorParameters. Only
- * the channel constructor creates that reading, so the other two leave SensorReading null. Value
- * always throws.
+ * Holds a Modbus response for one channel as a Reading built with default SensorParameters; the
+ * reply's one register decodes into that reading's raw value. Only the channel constructor creates
+ * that reading, so the other two leave SensorReading null. Value always throws.
  */
 using System;
 using AddressableStrings.Utils;
@@ -20,6 +20,7 @@ namespace TransportReadWrite
         public CommonDataResponse(int chNum)
         {
             _temperature = new TransportReadWrite.Models.Reading(chNum, new SensorParameters());
+            FieldList.AddRange(_temperature.ReadingDataList);
         }
 
         public CommonDataResponse(bool nop)

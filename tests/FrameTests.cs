@@ -133,5 +133,17 @@ namespace Tests
             Assert.Equal(25.0, reading.DegC, 0.05);
             Assert.Equal(1000 * 16384.0 / (65535 - 16384) + 100, new Reading(1, new SensorParameters(1e-3, 2e-4, 1e-7, 100, 1000), 16384, ts).Ohms, 3);
         }
+
+        [Fact]
+        public void ThermReadingCopyTakesOhmsFromRawValue()
+        {
+            var ts = new DateTime(2026, 1, 2, 3, 4, 5);
+            var copy = new ThermReading(1, new Reading(1, new SensorParameters(), 32768, ts));
+
+            Assert.Equal(ts, copy.TimeStamp);
+            Assert.Equal(32768, copy.Value);
+            Assert.Equal(3000, copy.Ohms, 0.5);
+            Assert.Equal(25.0, copy.DegC, 0.05);
+        }
     }
 }

@@ -100,6 +100,22 @@ namespace Tests
         }
 
         [Fact]
+        public void RawRegisterDecodesIntoChannelReading()
+        {
+            _sensor.SetWords(Constants.THERM_ADC, 32768);
+            var response = new CommonDataResponse(1);
+            _transport.Send(Port, new CommonDataQuery(1, Constants.THERM_ADC), response);
+
+            Assert.Equal(32768, response.SensorReading.Value);
+            Assert.Equal(25.0, response.SensorReading.DegC, 0.05);
+
+            _sensor.SetWords(Constants.THERM_ADC, 16384);
+            var warmer = new CommonDataResponse(1);
+            _transport.Send(Port, new CommonDataQuery(1, Constants.THERM_ADC), warmer);
+            Assert.True(warmer.SensorReading.DegC > 40);
+        }
+
+        [Fact]
         public void UnheldRegisterThrowsWithExceptionCode()
         {
             var error = Assert.Throws<InvalidDataException>(() => Read(0x300, new ReadingDataResponse(new TempReading(1))));

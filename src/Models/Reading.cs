@@ -1,7 +1,8 @@
 /*
  * Base class for sensor readings. It keeps a channel, a timestamp and one raw 16-bit value, plus
- * an A/D converter and Steinhart coefficients when built with SensorParameters. Subclasses fill
- * _data with the fields a response decodes into and override Ohms or DegC to use them. The unit
+ * an A/D converter and Steinhart coefficients when built with SensorParameters. Built with a channel
+ * and SensorParameters, _data holds the raw value; subclasses fill _data with the fields a response
+ * decodes into and override Ohms or DegC to use them. The unit
  * flags are static and shared by all readings, and their setters raise PropertyChanged on
  * whichever reading was last stored in _instance.
  */
@@ -52,6 +53,7 @@ namespace TransportReadWrite.Models
         public Reading(int channel, SensorParameters parameters) : this(parameters)
         {
             _channelNum = channel;
+            _data = new List<IDataField> { _dataField };
         }
 
         /// <summary>

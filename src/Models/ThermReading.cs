@@ -29,12 +29,14 @@ namespace TransportReadWrite.Models
         }
 
         /// <summary>
-        /// Copies the raw value and timestamp of another reading but uses default SensorParameters.
+        /// Copies the raw value and timestamp of another reading but uses default SensorParameters;
+        /// the resistance follows from that raw value through the A/D conversion.
         /// </summary>
         public ThermReading(int chan, Reading read)
             : base(chan, new SensorParameters(), read.Value, read.TimeStamp)
         {
             _instance = this;
+            _resistance.Value = (float)base.Ohms;
         }
 
         public ThermReading(int chan, float val)
