@@ -53,8 +53,7 @@ namespace TransportReadWrite
         public const ushort THERM_TRIG_DLY = 0x10E; // Time delay on trigger (sec);
 
         /// <summary>
-        /// These equal the first three values that VibWireReading passes to SensorParameters,
-        /// written here in exponent form.
+        /// The Steinhart-Hart coefficients that VibWireReading passes to SensorParameters.
         /// </summary>
         public const double COEF_A = 1.4051E-3;
         public const double COEF_B = 0.0002369;

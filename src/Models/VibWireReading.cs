@@ -15,7 +15,7 @@ namespace TransportReadWrite.Models
         private readonly FloatOrderField _temp = new FloatOrderField(Int32ByteOrder.BigEndianRegisterInverted);
 
         public VibWireReading(int channel) :
-            base(channel, new SensorParameters(0.0014051, 0.0002369, 0.0000001019, 0, 3000))
+            base(channel, new SensorParameters(Constants.COEF_A, Constants.COEF_B, Constants.COEF_C, 0, 3000))
         {
             _instance = this;
             _data = new System.Collections.Generic.List<IDataField>
@@ -30,7 +30,7 @@ namespace TransportReadWrite.Models
         /// </summary>
         public VibWireReading(
             int channel, float val1, float val2) :
-            base(channel, new SensorParameters(0.0014051, 0.0002369, 0.0000001019, 0, 3000))
+            base(channel, new SensorParameters(Constants.COEF_A, Constants.COEF_B, Constants.COEF_C, 0, 3000))
         {
             _frequency.Value = val1;
             _temp.Value = val2;
