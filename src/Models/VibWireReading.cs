@@ -12,7 +12,7 @@ namespace TransportReadWrite.Models
     public class VibWireReading : Reading
     {
         private readonly FloatOrderField _frequency = new FloatOrderField(Int32ByteOrder.BigEndianRegisterInverted);
-        private readonly FloatOrderField _temp = new FloatOrderField(Int32ByteOrder.BigEndianRegisterInverted);
+        private readonly FloatOrderField _resistance = new FloatOrderField(Int32ByteOrder.BigEndianRegisterInverted);
 
         public VibWireReading(int channel) :
             base(channel, new SensorParameters(Constants.COEF_A, Constants.COEF_B, Constants.COEF_C, 0, 3000))
@@ -21,7 +21,7 @@ namespace TransportReadWrite.Models
             _data = new System.Collections.Generic.List<IDataField>
             {
                 _frequency,
-                _temp
+                _resistance
             };
         }
 
@@ -33,7 +33,7 @@ namespace TransportReadWrite.Models
             base(channel, new SensorParameters(Constants.COEF_A, Constants.COEF_B, Constants.COEF_C, 0, 3000))
         {
             _frequency.Value = val1;
-            _temp.Value = val2;
+            _resistance.Value = val2;
         }
 
         public float Digits
@@ -60,7 +60,7 @@ namespace TransportReadWrite.Models
 
         public override double Ohms
         {
-            get { return _temp.Value; }
+            get { return _resistance.Value; }
         }
 
         public override string ToString()
