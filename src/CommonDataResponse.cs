@@ -19,8 +19,8 @@ namespace TransportReadWrite
 
         public CommonDataResponse(int chNum)
         {
-            _temperature = new TransportReadWrite.Models.Reading(chNum, new SensorParameters());
-            FieldList.AddRange(_temperature.ReadingDataList);
+            _sensorReading = new TransportReadWrite.Models.Reading(chNum, new SensorParameters());
+            FieldList.AddRange(_sensorReading.ReadingDataList);
         }
 
         public CommonDataResponse(bool nop)
@@ -29,7 +29,7 @@ namespace TransportReadWrite
 
         public Reading SensorReading
         {
-            get { return _temperature; }
+            get { return _sensorReading; }
         }
 
         public override double Value
@@ -37,6 +37,6 @@ namespace TransportReadWrite
             get { throw new NotImplementedException(); }
         }
 
-        private readonly Reading _temperature = null;
+        private readonly Reading _sensorReading = null;
     }
 }
