@@ -19,7 +19,7 @@ namespace TransportReadWrite
 
         public CommonDataResponse(int chNum)
         {
-            _sensorReading = new TransportReadWrite.Models.Reading(chNum, new SensorParameters());
+            _sensorReading = new Reading(chNum, new SensorParameters());
             FieldList.AddRange(_sensorReading.ReadingDataList);
         }
 

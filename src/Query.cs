@@ -35,7 +35,7 @@ namespace TransportReadWrite
         public Query(byte address, ushort command) : this()
         {
             _address.Value = address;
-            _command.Value = (command);
+            _command.Value = command;
         }
 
         public uint Length { get; private set; }

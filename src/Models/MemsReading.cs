@@ -54,7 +54,7 @@ namespace TransportReadWrite.Models
         {
             _axisA.Value = a;
             _axisB.Value = b;
-            _temp.Value = (temp);
+            _temp.Value = temp;
             _is1stGen = true;
         }
 
